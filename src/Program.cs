@@ -123,7 +123,7 @@ namespace IxneZa
                     strAPPFile = _strProgramPath + "\\bin\\APP.bin";
                     strFirmwareFile = _strProgramPath + "\\bin\\ver.ini";
 
-                    Application.Run(new frmMain());
+                    Application.Run(new frmFirmware());
                 }
                 else
                 {
