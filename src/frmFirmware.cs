@@ -523,9 +523,8 @@ namespace IxneZa
                         serialPort1.Write(b, 0, b.Length);
                          ShowProgressDelegate d3 = new ShowProgressDelegate(ShowProgress);
                          // Invoke is synchronous here, unlike the other calls. The bar shows the
-                         // index of the block being sent, so it reads Count-1, not Count, on the
-                         // final block.
-                         this.Invoke(d3, new object[] { this.arrKP.Count, this.nKPIndex });
+                         // count of blocks sent, so it is full on the final block.
+                         this.Invoke(d3, new object[] { this.arrKP.Count, this.nKPIndex + 1 });
                          SetListBoxDelegate d7 = new SetListBoxDelegate(SetListBox);
                          this.BeginInvoke(d7, new object[] { "IAP#" + this.nKPIndex.ToString() });
                         break;
@@ -534,7 +533,7 @@ namespace IxneZa
                         byte[] b1 = lstKAClass[nKAIndex].byObj;
                         serialPort1.Write(b1, 0, b1.Length);
                       ShowProgressDelegate d6 = new ShowProgressDelegate(ShowProgress);
-                         this.Invoke(d6, new object[] { this.lstKAClass.Count, this.nKAIndex });
+                         this.Invoke(d6, new object[] { this.lstKAClass.Count, this.nKAIndex + 1 });
                          SetListBoxDelegate d9 = new SetListBoxDelegate(SetListBox);
                          this.BeginInvoke(d9, new object[] { "APP#" + this.nKAIndex.ToString() });
                         break;
