@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -35,6 +36,54 @@ namespace IxneZa.Tests
                 Assert.False(File.Exists(Path.Combine(folder, "bin", "IAP.bin")) || File.Exists(Path.Combine(folder, "bin", "APP.bin")));
                 Assert.Equal(4, blocks.Items.Count);
                 Assert.Equal(progress.Maximum, progress.Value);
+            }
+        }
+
+        // Job 2: only IAP.bin is there; a size that is a multiple of 256 makes no extra page.
+        [Fact]
+        public void WindowShowsTheImageThatIsThereAndLeavesTheOtherLabels()
+        {
+            string folder = TempFolder();
+            File.WriteAllBytes(Path.Combine(folder, "bin", "IAP.bin"), Image(512, 3));
+            using (new DeviceLine("/dev/ttyUSB92", folder))
+            {
+                Thread main = Start(folder, "/dev/ttyUSB92");
+                Form form = WaitForWindow();
+                Assert.Equal(new[] { "2", "512", "xxxx", "xxxx", "" }, new[] { Text(form, "lbIAPPageSize"), Text(form, "lbIAPSize"), Text(form, "lbAppPageSize"), Text(form, "lbAppSize"), Text(form, "txtAPPPath") });
+                form.Invoke((Action)(() => Field<Button>(form, "btnClose").PerformClick()));
+                Assert.True(main.Join(10000));
+            }
+        }
+
+        // Jobs 3 and 6: the port opens at start, six clicks on the title show Open/Close Port and PX,
+        // which toggle the port, and Close ends the program.
+        [Fact]
+        public void TitleClicksShowThePortButtonThatTogglesThePortAndCloseEnds()
+        {
+            string folder = TempFolder();
+            using (new DeviceLine("/dev/ttyUSB93", folder))
+            {
+                Thread main = Start(folder, "/dev/ttyUSB93");
+                Form form = WaitForWindow();
+                SerialPort port = Field<SerialPort>(form, "serialPort1");
+                Button openPort = Field<Button>(form, "btnOpenProt"), px = Field<Button>(form, "btnPX");
+                Assert.True(port.IsOpen);
+                Assert.Equal("/dev/ttyUSB93", port.PortName);
+                MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int i = 1; i <= 6; i++)
+                {
+                    form.Invoke((Action)(() => click.Invoke(Field<Label>(form, "lblTitle"), new object[] { EventArgs.Empty })));
+                    Assert.Equal(i == 6, (bool)form.Invoke((Func<bool>)(() => openPort.Visible && px.Visible)));
+                }
+                form.Invoke((Action)(() => openPort.PerformClick()));
+                Assert.False(port.IsOpen);
+                Assert.Equal("Open Port", Text(form, "btnOpenProt"));
+                form.Invoke((Action)(() => openPort.PerformClick()));
+                Assert.True(port.IsOpen);
+                Assert.Equal("Close Port", Text(form, "btnOpenProt"));
+                form.Invoke((Action)(() => Field<Button>(form, "btnClose").PerformClick()));
+                Assert.True(main.Join(10000));
+                Assert.False(port.IsOpen);
             }
         }
 
