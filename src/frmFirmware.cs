@@ -98,7 +98,7 @@ namespace IxneZa
             }
             // Opens the port straight away with the remembered name selected in GetComList. The
             // Open Port button starts hidden, so this is the normal way the port gets opened. If
-            // opening fails, the catch in btnOpenProt_Click swallows the error.
+            // opening fails, the catch in btnOpenProt_Click writes the error into the log.
             this.btnOpenProt_Click(new object(), new EventArgs());
         }
 
@@ -294,9 +294,10 @@ namespace IxneZa
                 }
                 return;
             }
-            catch
+            catch (Exception ex)
             {
                 this.btnOpenProt.Text = "打开串口";
+                ShowMessage("打开串口：" + ex.Message, this.rtxtMessage);
                 return;
             }
         }
@@ -556,11 +557,16 @@ namespace IxneZa
         /// </summary>
         private void btnProgramNow_Click(object sender, EventArgs e)
         {
+            if (!serialPort1.IsOpen)
+            {
+                ShowMessage("串口未打开", this.rtxtMessage);
+                return;
+            }
             if (upType == UpdateDataType.None)
             {
                 // ">" is sent first. Then the IAP image is queued ahead of the APP image when both
                 // are loaded; the APP image follows after the device reports OK04 for IAP. An
-                // image of one byte or less is treated as absent.
+                // image of one byte or less is treated as absent; with neither, nothing is locked.
                 serialPort1.Write(">");
                 //按照PX50程序的升级的方式，IAP升级结束后，开始APP程序升级
                 if (bIAP != null && bIAP.Length > 1)
@@ -572,6 +578,10 @@ namespace IxneZa
                 {
                     TimerStateTemp = TimerState.tsKA;
                     nTimerState = 1;
+                }
+                else
+                {
+                    return;
                 }
             }
             else if (upType == UpdateDataType.KA)
@@ -735,6 +745,11 @@ namespace IxneZa
         {
             // Sends ">" without queuing any block; the device replies then go through the normal
             // receive handling.
+            if (!serialPort1.IsOpen)
+            {
+                ShowMessage("串口未打开", this.rtxtMessage);
+                return;
+            }
             serialPort1.Write(">");
         }
 

@@ -87,6 +87,25 @@ namespace IxneZa.Tests
             }
         }
 
+        // Job 3: a remembered port that is missing leaves the port closed; the error goes into the
+        // log, and Program Now and PX say that the port is not open instead of writing to it.
+        [Fact]
+        public void PortThatFailsToOpenIsLoggedAndProgramNowAndPXDoNotWrite()
+        {
+            string folder = TempFolder();
+            File.WriteAllBytes(Path.Combine(folder, "bin", "IAP.bin"), Image(300, 1));
+            Thread main = Start(folder, "/dev/ttyUSB90");
+            Form form = WaitForWindow();
+            Assert.False(Field<SerialPort>(form, "serialPort1").IsOpen);
+            Assert.NotEqual("", Text(form, "rtxtMessage"));
+            form.Invoke((Action)(() => Field<Button>(form, "btnProgramNow").PerformClick()));
+            MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            form.Invoke((Action)(() => click.Invoke(Field<Button>(form, "btnPX"), new object[] { EventArgs.Empty })));
+            Assert.Equal(2, Text(form, "rtxtMessage").Split(new[] { "串口未打开" }, StringSplitOptions.None).Length - 1);
+            form.Invoke((Action)(() => Field<Button>(form, "btnClose").PerformClick()));
+            Assert.True(main.Join(10000));
+        }
+
         internal static string TempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
