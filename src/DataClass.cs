@@ -164,7 +164,7 @@ namespace IxneZa
             String str = "";
             for (int i = 0; i < bytes.Length; i++)
             {
-                str += String.Format("{0:X}", bytes[i]);
+                str += String.Format("{0:X2}", bytes[i]);
                 if (fenge && (i != bytes.Length - 1))
                 {
                     str += String.Format("{0}", ",");

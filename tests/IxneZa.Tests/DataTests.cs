@@ -60,6 +60,7 @@ namespace IxneZa.Tests
             Assert.Equal(bytes, DataClass.strToToHexByte("0A FF 01"));
             Assert.Equal("4f,4b,30,36,34,20", DataClass.ToHex("OK064", "ASCII", true));
             Assert.Equal("OK064 ", DataClass.UnHex(DataClass.ToHex("OK064", "ASCII", false), "ASCII"));
+            Assert.Equal("\tOK\n", DataClass.UnHex(DataClass.ToHex("\tOK\n", "ASCII", false), "ASCII"));
             Assert.Throws<ArgumentException>(() => DataClass.UnHex("4G4B", "ASCII"));
         }
 
