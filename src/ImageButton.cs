@@ -90,11 +90,13 @@ namespace IxneZa
                     ia.SetColorKey(c, c);
                 }
                 gx.DrawImage(bm,this.ClientRectangle,0,0,this.ClientRectangle.Width,this.ClientRectangle.Height,GraphicsUnit.Pixel,ia);
+                bm.Dispose();
             }
             else
             {
                 gx.Clear(this.BackColor);
             }
+            ia.Dispose();
 		}
 		
         /// <summary> 
@@ -147,8 +149,12 @@ namespace IxneZa
 
 		protected override void OnMouseMove( MouseEventArgs e )
 		{	
-			Capture = false;
-			if (state != ButtonState.Disabled) 
+			// 按下时移动鼠标，保持按下状态和鼠标捕获
+			if (state != ButtonState.Pressed)
+			{
+				Capture = false;
+			}
+			if (state != ButtonState.Disabled && state != ButtonState.Pressed) 
 			{
 				state = ButtonState.Over;
 				Invalidate();
@@ -222,8 +228,8 @@ namespace IxneZa
 					}
 
                     e.Graphics.DrawString(base.Text, Font, brush, p.X, p.Y);
-					brush.Dispose();
 				}
+				brush.Dispose();
 			}
 		}
 
