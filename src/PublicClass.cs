@@ -23,10 +23,17 @@ namespace IxneZa
                 //找到需要关闭的程序
                 foreach (Process npp in thisproc)
                 {
-                    if (npp.CloseMainWindow() == false)
+                    // 一个进程结束失败时，继续结束其余进程
+                    try
                     {
-                        npp.Kill();
-                    }                    
+                        if (npp.CloseMainWindow() == false)
+                        {
+                            npp.Kill();
+                        }
+                    }
+                    catch
+                    {
+                    }
                 }
             }
             catch
