@@ -566,7 +566,7 @@ namespace IxneZa
             {
                 // ">" is sent first. Then the IAP image is queued ahead of the APP image when both
                 // are loaded; the APP image follows after the device reports OK04 for IAP. An
-                // image of one byte or less is treated as absent; with neither, nothing is locked.
+                // image of one byte or less is treated as absent; with neither, the buttons stay enabled.
                 serialPort1.Write(">");
                 //按照PX50程序的升级的方式，IAP升级结束后，开始APP程序升级
                 if (bIAP != null && bIAP.Length > 1)
