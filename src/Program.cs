@@ -91,25 +91,25 @@ namespace IxneZa
 
             try
             {
-                string _strLanguage = args[0];        // 参数
+                string _strArgument = args[0];        // 参数
                 // The single argument carries all nine settings joined by the '￡' character, so no
                 // field may contain that character or the count check below fails.
-                string[] _arrStrLanguage = _strLanguage.Split(new char[] { '￡' });
+                string[] _arrStrArgument = _strArgument.Split(new char[] { '￡' });
                 // Anything other than exactly nine parts skips startup entirely and the form never
                 // opens; the order of parts is fixed by the index reads that follow.
-                if (_arrStrLanguage.Length == 9)
+                if (_arrStrArgument.Length == 9)
                 {
                     // A non-numeric first part throws here and the empty catch below ends the
                     // program silently.
-                    _nLanguage = int.Parse(_arrStrLanguage[0]); ;
-                    _strLicense = _arrStrLanguage[1];
-                    _strUserName = _arrStrLanguage[2];
-                    _strPwd = _arrStrLanguage[3];
-                    _strSerialNo = _arrStrLanguage[4];
-                    _strVersion = _arrStrLanguage[5];
-                    _strMachineTypeNew = _arrStrLanguage[6];
-                    _strProgramPath = _arrStrLanguage[7];
-                    _strPort = _arrStrLanguage[8];
+                    _nLanguage = int.Parse(_arrStrArgument[0]);
+                    _strLicense = _arrStrArgument[1];
+                    _strUserName = _arrStrArgument[2];
+                    _strPwd = _arrStrArgument[3];
+                    _strSerialNo = _arrStrArgument[4];
+                    _strVersion = _arrStrArgument[5];
+                    _strMachineTypeNew = _arrStrArgument[6];
+                    _strProgramPath = _arrStrArgument[7];
+                    _strPort = _arrStrArgument[8];
 
                     mdProductType = ProductType.International;
 
@@ -254,10 +254,10 @@ namespace IxneZa
             get {
                 // Reading this property creates the folder if absent, so even a read has a side
                 // effect on disk.
-                string da = "C:\\Intel\\temp\\";
-                if (!Directory.Exists(da))
-                    Directory.CreateDirectory("C:\\Intel\\temp\\");
-                return "C:\\Intel\\temp\\"; }
+                string strPath = "C:\\Intel\\temp\\";
+                if (!Directory.Exists(strPath))
+                    Directory.CreateDirectory(strPath);
+                return strPath; }
         }
         /// <summary>
         /// 升级服务器下载过来的升级压缩文件文件解压到临时的目录
@@ -269,10 +269,10 @@ namespace IxneZa
                 // Like the temp folder, this is created on first read, and reading it does not
                 // create the parent folder separately, because CreateDirectory builds the whole
                 // chain.
-                string db = "C:\\Intel\\temp\\UnZip\\";
-                if (!Directory.Exists(db))
-                    Directory.CreateDirectory(db);
-                return "C:\\Intel\\temp\\UnZip\\"; }
+                string strPath = "C:\\Intel\\temp\\UnZip\\";
+                if (!Directory.Exists(strPath))
+                    Directory.CreateDirectory(strPath);
+                return strPath; }
         }
         /// <summary>
         /// 升级包下载的文件
