@@ -443,7 +443,7 @@ namespace IxneZa
             this.Name = "frmFirmware";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "frmMain";
-            this.Load += new System.EventHandler(this.frmMain_Load);
+            this.Load += new System.EventHandler(this.frmFirmware_Load);
             this.Panel5.ResumeLayout(false);
             this.Panel5.PerformLayout();
             this.Panel6.ResumeLayout(false);

@@ -78,7 +78,7 @@ namespace IxneZa
             InitializeComponent();
         }
 
-        private void frmMain_Load(object sender, EventArgs e)
+        private void frmFirmware_Load(object sender, EventArgs e)
         {
             TimerStateTemp = TimerState.tsNone;
             upType = UpdateDataType.None;
@@ -166,7 +166,6 @@ namespace IxneZa
 
             if (File.Exists(Program.strIAPFile))
             {
-                string str = "";
                 bIAP = File.ReadAllBytes(Program.strIAPFile);
                 int nIndex = 0;
                 for (int i = 0; i < bIAP.Length; i+=nSize)
@@ -208,8 +207,6 @@ namespace IxneZa
                     b[7 + nBuf] = by4[0];
                     b[7 + nBuf + 1] = by4[1];
                     arrKP.Add(b);
-
-                    str += "编号：" + Convert.ToString(b[1], 10) + " 编号反码:" + Convert.ToString(b[2], 10) + " 数据字节数:" + Convert.ToString(b[3], 16) + " " + Convert.ToString(b[4], 16) + " 数据块长度:" + nBuf + " 校验和" + Convert.ToString(b[5 + nBuf], 16) + " " + Convert.ToString(b[5 + nBuf + 1], 16) + " \r\n";
                 }
                 lbIAPPageSize.Text = arrKP.Count.ToString();
                 lbIAPSize.Text = bIAP.Length.ToString();
@@ -226,7 +223,6 @@ namespace IxneZa
 
             if (File.Exists(Program.strAPPFile))
             {
-                string str = "";
                 bAPP = File.ReadAllBytes(Program.strAPPFile);
                 int nIndex = 0;
                 for (int i = 0; i < bAPP.Length; i += nSize)
@@ -374,7 +370,7 @@ namespace IxneZa
             // The reply is decoded as ASCII with line feeds removed. Every test below is a
             // substring search on this text, so the order of the else-if chain decides which
             // meaning wins.
-            string strMessage = asciiEncoding.GetString(rByte, 0, (int)index).Replace("\n", "");
+            string strMessage = asciiEncoding.GetString(rByte, 0, index).Replace("\n", "");
 
             SetMessageDelegate d = new SetMessageDelegate(ShowMessage);
             this.BeginInvoke(d, new object[] { "上行：" + strMessage,this.rtxtMessage });
@@ -774,11 +770,10 @@ namespace IxneZa
         {
             OpenFileDialog openfile = new OpenFileDialog();
             openfile.Title = "选择IAP文件";
-            OpenFileDialog pnlFileOpen = openfile;
-            if (pnlFileOpen.ShowDialog() == DialogResult.OK)
+            if (openfile.ShowDialog() == DialogResult.OK)
             {
-                txtIAPPath.Text = pnlFileOpen.FileName;
-                Program.strIAPFile = pnlFileOpen.FileName;
+                txtIAPPath.Text = openfile.FileName;
+                Program.strIAPFile = openfile.FileName;
                 LoadKPFile();
             }
         }
@@ -790,11 +785,10 @@ namespace IxneZa
         {
             OpenFileDialog openfile = new OpenFileDialog();
             openfile.Title = "选择APP文件";
-            OpenFileDialog pnlFileOpen = openfile;
-            if (pnlFileOpen.ShowDialog() == DialogResult.OK)
+            if (openfile.ShowDialog() == DialogResult.OK)
             {
-                txtAPPPath.Text = pnlFileOpen.FileName;
-                Program.strAPPFile = pnlFileOpen.FileName;
+                txtAPPPath.Text = openfile.FileName;
+                Program.strAPPFile = openfile.FileName;
                 LoadKAFile();
             }
         }
