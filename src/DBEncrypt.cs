@@ -68,7 +68,6 @@ namespace IxneZa
             {
                 ret.AppendFormat("{0:X2}", b);
             }
-            ret.ToString();
             return ret.ToString(); //将生成的字符串作为方法的返回值
         }
 
@@ -93,7 +92,6 @@ namespace IxneZa
             {
                 ret.AppendFormat("{0:X2}", b);
             }
-            ret.ToString();
             return ret.ToString(); //将生成的字符串作为方法的返回值
         }
     }

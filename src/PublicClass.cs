@@ -15,7 +15,6 @@ namespace IxneZa
         /// <param name="processName"></param>
         static public void KillProcess(string processName)
         {
-            Process myproc = new Process();
             try
             {
                 //得到所有打开的进程 
@@ -181,7 +180,7 @@ namespace IxneZa
             return strFileContext;
         }
 
-        public static string ComputeSHA11(string fileName)
+        public static string ComputeSHA1(string fileName)
         {
             string strSHA1 = string.Empty;
             if (File.Exists(fileName))

@@ -98,10 +98,10 @@ namespace IxneZa.Tests
             string folder = FirmwareWindowTests.TempFolder();
             string file = Path.Combine(folder, "List.txt");
             File.WriteAllText(file, "abc");
-            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", PublicClass.ComputeSHA11(file));
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", PublicClass.ComputeSHA1(file));
             File.WriteAllText(file, "one\r\ntwo\nthree");
             Assert.Equal("onetwothree", PublicClass.ReadTxtFile(file));
-            Assert.Equal("", PublicClass.ComputeSHA11(file + ".missing"));
+            Assert.Equal("", PublicClass.ComputeSHA1(file + ".missing"));
             Assert.Equal("", PublicClass.ReadTxtFile(file + ".missing"));
         }
 
