@@ -8,7 +8,7 @@ namespace IxneZa.Tests
 {
     public class ControlTests
     {
-        // Job 14: ImageButton and GForm.
+        // ImageButton and GForm.
         [Fact]
         public void ImageButtonClicksOnlyWhenEnabledAndKeepsDefinedDialogResults()
         {

@@ -6,7 +6,7 @@ namespace IxneZa.Tests
 {
     public class DataTests
     {
-        // Job 11: the encrypted serial goes into the password-protected database.
+        // The encrypted serial goes into the password-protected database.
         [Fact]
         public void UpdateDBPwdKeyWritesTheEncryptedSerialIntoTheEncryptedDatabase()
         {
@@ -27,7 +27,7 @@ namespace IxneZa.Tests
             SQLiteConnection.ClearAllPools();
         }
 
-        // Job 12: serial encryption.
+        // Serial encryption.
         [Fact]
         public void EncryptionsGiveHexOfWholeDesBlocksAndBadInputDecryptsToOnes()
         {
@@ -38,7 +38,7 @@ namespace IxneZa.Tests
             Assert.Equal("11111111111", DBEncrypt.DecryptSNList("not hex"));
         }
 
-        // Job 13: conversions and device error texts.
+        // Conversions and device error texts.
         [Fact]
         public void NumbersAndSumsAreLow16BitsBigEndian()
         {

@@ -12,7 +12,7 @@ namespace IxneZa.Tests
 {
     public class FirmwareWindowTests
     {
-        // Job 4: Program Now uploads both images to the device stand-in, then the program ends.
+        // Program Now uploads both images to the device stand-in, then the program ends.
         [Fact]
         public void ProgramNowUploadsBothImagesAndEnds()
         {
@@ -39,7 +39,7 @@ namespace IxneZa.Tests
             }
         }
 
-        // Job 2: only IAP.bin is there; a size that is a multiple of 256 makes no extra page.
+        // Only IAP.bin is there; a size that is a multiple of 256 makes no extra page.
         [Fact]
         public void WindowShowsTheImageThatIsThereAndLeavesTheOtherLabels()
         {
@@ -55,7 +55,7 @@ namespace IxneZa.Tests
             }
         }
 
-        // Jobs 3 and 6: the port opens at start, six clicks on the title show Open/Close Port and PX,
+        // The port opens at start, six clicks on the title show Open/Close Port and PX,
         // which toggle the port, and Close ends the program.
         [Fact]
         public void TitleClicksShowThePortButtonThatTogglesThePortAndCloseEnds()
@@ -87,7 +87,7 @@ namespace IxneZa.Tests
             }
         }
 
-        // Job 3: a remembered port that is missing leaves the port closed; the error goes into the
+        // A remembered port that is missing leaves the port closed; the error goes into the
         // log, and Program Now and PX say that the port is not open instead of writing to it.
         [Fact]
         public void PortThatFailsToOpenIsLoggedAndProgramNowAndPXDoNotWrite()

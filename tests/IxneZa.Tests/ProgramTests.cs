@@ -12,7 +12,7 @@ namespace IxneZa.Tests
 {
     public class ProgramTests
     {
-        // Job 1: a part count other than nine, or a non-numeric first part, ends Main quietly.
+        // A part count other than nine, or a non-numeric first part, ends Main quietly.
         [Theory]
         [InlineData("0￡licence￡user￡pwd￡serial￡version￡type￡path")]
         [InlineData("en￡licence￡user￡pwd￡serial￡version￡type￡path￡COM3")]
@@ -25,7 +25,7 @@ namespace IxneZa.Tests
             Assert.Empty(Application.OpenForms);
         }
 
-        // Job 7: language 0 looks the text up under its normalised key; others return it as is.
+        // Language 0 looks the text up under its normalised key; others return it as is.
         [Fact]
         public void TranslationGoesThroughTheDictionaryOnlyForLanguageZero()
         {
@@ -51,7 +51,7 @@ namespace IxneZa.Tests
             Assert.Equal(" 保存 ", label.Text);
         }
 
-        // Job 8: the firmware files on the three paths set at start.
+        // The firmware files on the three paths set at start.
         [Fact]
         public void FirmwareFilesAreFoundReadAndDeleted()
         {
@@ -70,7 +70,7 @@ namespace IxneZa.Tests
             Assert.Empty(Directory.GetFiles(folder));
         }
 
-        // Job 9: RunMainApp starts what stands at AppMainPath, and nothing when it is missing.
+        // RunMainApp starts what stands at AppMainPath, and nothing when it is missing.
         [Fact]
         public void RunMainAppStartsTheMainProgramWhenItExists()
         {
@@ -91,7 +91,7 @@ namespace IxneZa.Tests
             Assert.True(File.Exists(mark));
         }
 
-        // Job 10: the upgrade package helpers.
+        // The upgrade package helpers.
         [Fact]
         public void FileHelpersHashAndReadFilesAndGiveEmptyTextForMissingOnes()
         {
