@@ -167,7 +167,7 @@ namespace IxneZa
                 str += String.Format("{0:X2}", bytes[i]);
                 if (fenge && (i != bytes.Length - 1))
                 {
-                    str += String.Format("{0}", ",");
+                    str += ",";
                 }
             }
             return str.ToLower();
